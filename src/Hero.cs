@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Hero : MonoBehaviour {
+	public enum Id {
+		Gunner,
+		Sniper,
+		Rocketeer
+	}
+}

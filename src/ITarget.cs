@@ -1,0 +1,5 @@
+/// <summary>
+/// What a bullet can hit and pierce.
+/// </summary>
+public interface ITarget {
+}

@@ -1,0 +1,6 @@
+public class Refugee {
+	public enum Id {
+		Adult,
+		Child
+	}
+}
