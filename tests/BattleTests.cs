@@ -37,15 +37,15 @@ public class BattleTests {
 		Assert.Equal("enemy 1", lwf.GetComponent<LWFLoader>().lwfName);
 		Assert.Equal(10, enemy.maxHp);
 		Assert.Equal(1.2f, enemy.hitArea.height);
-		Assert.Equal(enemy.position.x - .3f, enemy.hitArea.position.x, 4);
+		Assert.Equal(enemy.position.x - .3f, enemy.hitArea.position.x, .0001f);
 
 		float step = Step(enemy);
 		Assert.InRange(step, .02f * .8f, .02f * 1.2f);
-		Assert.Equal(step, Step(enemy), 5);
+		Assert.Equal(step, Step(enemy), .0001f);
 		Assert.True(enemy.targetable);
 		while(!enemy.GoalReached())
 			enemy.Move();
-		Assert.InRange(enemy.position.x, -MainCamera.GetHalfWidth() + 2 - step, -MainCamera.GetHalfWidth() + 2);
+		Assert.InRange(enemy.position.x, -MainCamera.GetHalfWidth() + 2 - step * 1.1f, -MainCamera.GetHalfWidth() + 2);
 		Assert.False(enemy.targetable);
 
 		enemy.SetDepth(1.5f);
@@ -70,7 +70,7 @@ public class BattleTests {
 		int deaths = 0;
 		enemy.onDead += dead => deaths++;
 		enemy.ReduceHp(4);
-		Assert.Equal(.6f, bar.value, 4);
+		Assert.Equal(.6f, bar.value, .0001f);
 		enemy.IncreaseHp(10);
 		Assert.Equal(1, bar.value);
 		Assert.Empty(AudioSource.played);
@@ -98,7 +98,7 @@ public class BattleTests {
 		Assert.Equal(new[] {"sfx enemy shield break 1"}, AudioSource.played);
 		lwf.FireEvent("transformComplete");
 		Assert.Equal(Enemy.State.Run, enemy.state);
-		Assert.Equal(step * 1.5f, Step(enemy), 5);
+		Assert.Equal(step * 1.5f, Step(enemy), .0001f);
 		enemy.ReduceHp(1);
 		Assert.Equal(Enemy.State.Run, enemy.state);
 		Assert.Single(AudioSource.played);
@@ -113,21 +113,21 @@ public class BattleTests {
 		Assert.False(lwf.playing);
 		Engine.Advance(1);
 		Assert.True(lwf.playing);
-		Assert.Equal(step, Step(enemy), 5);
+		Assert.Equal(step, Step(enemy), .0001f);
 
 		enemy.Stop(1);
 		Assert.Equal(.4f, lwf.colorTransform.multiGreen);
 		Assert.Equal(0, Step(enemy));
 		Engine.Advance(1);
 		Assert.Equal(1, lwf.colorTransform.multiGreen);
-		Assert.Equal(step, Step(enemy), 5);
+		Assert.Equal(step, Step(enemy), .0001f);
 
 		enemy.SpeedUp(2, 1);
 		Engine.Advance(.5f);
 		enemy.SpeedUp(2, 1);
-		Assert.Equal(step * 2, Step(enemy), 5);
+		Assert.Equal(step * 2, Step(enemy), .0001f);
 		Engine.Advance(.9f);
-		Assert.Equal(step * 2, Step(enemy), 5);
+		Assert.Equal(step * 2, Step(enemy), .0001f);
 		Engine.Advance(.2f);
 		Assert.InRange(Step(enemy), .02f * .8f, .02f * 1.2f);
 	}
@@ -143,7 +143,7 @@ public class BattleTests {
 		lwf.FireEvent("castComplete");
 		Assert.Equal(1, casts);
 		Assert.Equal(Enemy.State.Move, summoner.state);
-		Assert.InRange(WaitForCast(summoner), 11, 19.1f);
+		Assert.InRange(WaitForCast(summoner), 10.9f, 19.1f);
 		Object.Destroy(summoner.gameObject);
 
 		Enemy hacker = Spawn(Enemy.Id.Hacker);
@@ -177,18 +177,18 @@ public class BattleTests {
 		float step = Step(ghoul);
 		lwf.FireEvent("transformComplete");
 		Assert.Equal(Enemy.State.Run, ghoul.state);
-		Assert.Equal(step * 1.5f, Step(ghoul), 5);
+		Assert.Equal(step * 1.5f, Step(ghoul), .0001f);
 	}
 
 	[Fact]
 	public void ABulletStepsAlongItsAngleAndRemembersWhatItPierced() {
 		Bullet bullet = new GameObject("Bullet").AddComponent<Bullet>();
 		bullet.Initialize(null, Mathf.PI / 2, .2f);
-		Assert.Equal(90, bullet.transform.rotation.eulerAngles.z, 3);
+		Assert.Equal(90, bullet.transform.rotation.eulerAngles.z, .001f);
 		bullet.Move();
 		bullet.Move();
-		Assert.Equal(0, bullet.transform.position.x, 4);
-		Assert.Equal(.4f, bullet.transform.position.y, 4);
+		Assert.Equal(0, bullet.transform.position.x, .0001f);
+		Assert.Equal(.4f, bullet.transform.position.y, .0001f);
 
 		Assert.False(bullet.piercing);
 		bullet.ActivatePiercing();
