@@ -90,10 +90,10 @@ public class CheatSheet : MonoBehaviour {
 			}
 			else {
 				string value = objOptionList[key].transform.FindChild("Input Field").GetComponent<InputField>().text;
-				if(value.Trim() != string.Empty) {
-					// int.Parse throws on non-numeric text, which stops this loop before later
-					// options are applied or destroyed.
-					int number = int.Parse(value);
+				int number;
+				// Non-numeric text is skipped like empty text, so later options are still applied
+				// and destroyed.
+				if(value.Trim() != string.Empty && int.TryParse(value, out number)) {
 					switch(key) {
 					case "add gold":
 						Data.AddGold(number);

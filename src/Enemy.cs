@@ -75,7 +75,7 @@ public class Enemy : MonoBehaviour, ITarget {
 		lwf.GetComponent<LWFLoader>().Load("enemy " + ((int)id+1));
 		state = State.Move;
 		_hitArea = new Rect(transform.position, EnemyStatus.GetSize(id));
-		hpBar.transform.position = new Vector3(hpBar.transform.position.x, _hitArea.height + .1f);
+		hpBar.transform.position = new Vector3(hpBar.transform.position.x, transform.position.y + _hitArea.height + .1f);
 
 		statusValues = new float[4];
 		for(int i = 0 ; i < 4 ; i++)

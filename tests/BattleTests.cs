@@ -51,6 +51,9 @@ public class BattleTests {
 		enemy.SetDepth(1.5f);
 		Assert.Equal(-150, lwf.sortingOrder);
 		Assert.Equal(-149, bar.sortingOrder);
+
+		Spawn(Enemy.Id.ZombieBoy, 1);
+		Assert.Equal(2.3f, bar.transform.position.y, .0001f);
 	}
 
 	[Fact]
